@@ -1,0 +1,24 @@
+/*
+ * Stores the high score under one PlayerPrefs key and writes it to disk at once; loading returns 0
+ * when nothing has been saved yet.
+ */
+using UnityEngine;
+
+public class VW_SaveManager : MonoBehaviour {
+	
+	public VW_SaveManager()
+	{}
+
+	public static void SaveHighScore(int highScore)
+	{
+		PlayerPrefs.SetInt("Highscore", highScore);
+		PlayerPrefs.Save();
+	}
+
+	public static int LoadHighScore()
+	{
+		return PlayerPrefs.HasKey("Highscore") ? PlayerPrefs.GetInt("Highscore") : 0;
+	}
+
+
+}
