@@ -13,8 +13,8 @@ public class VW_ClickReceiver : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-	
-
+	    if (Input.GetKeyDown(KeyCode.Space))
+	        _notificationCenter.PostNotification(this, VW_Consts.on_screen_click);
 	}
 
     void OnMouseDown()

@@ -13,7 +13,7 @@ public class VW_KongregateAPI : MonoBehaviour
     {
         if (!defaultAPI)
         {
-            GameObject singleton = new GameObject("KongregateAPI");
+            GameObject singleton = new GameObject("MyUnityObject");
             defaultAPI = singleton.AddComponent<VW_KongregateAPI>();
             DontDestroyOnLoad(defaultAPI);
         }

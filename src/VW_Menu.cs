@@ -275,6 +275,7 @@ public class VW_Menu : MonoBehaviour
         StartCoroutine(MoveinStartButton(0.1f, 800));
         StartCoroutine(MoveinScoreButton(0.5f, 800));
         StartCoroutine(MoveinAboutButton(0.9f, 800));
+        StartCoroutine(MoveinExitButton(1.3f, 800));
     }
 
     public void HideMainMenuButtons()

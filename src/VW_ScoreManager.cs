@@ -40,9 +40,9 @@ public class VW_ScoreManager : MonoBehaviour
 
     void InvertOffset()
     {
-        // Scales the offset from the 1820 x 1024 reference to this screen, e.g. on 910 x 512 the
-        // default (200, 100) becomes (100, 50) pixels.
-        _bottomLeftOffset = new Vector2(topRightOffset.x * _sizeRatioX, topRightOffset.y * _sizeRatioY);
+        // Scales the offset from the 1820 x 1024 reference to this screen and measures it from the
+        // right and top edges, e.g. on 910 x 512 the default (200, 100) becomes (810, 462) pixels.
+        _bottomLeftOffset = new Vector2(Screen.width - topRightOffset.x * _sizeRatioX, Screen.height - topRightOffset.y * _sizeRatioY);
     }
 
     void CreateGuiObject()
