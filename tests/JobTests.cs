@@ -108,6 +108,7 @@ public class JobTests
         Assert.Equal(0, game.Speed);
         Assert.Equal(21, game.Fish.position.y, 1.01f);
         Assert.Equal(1, Mathf.Abs(game.Fish.rotation.x), 0.01f);
+        Assert.True(game.Fish.GetComponentInChildren<Animator>().GetBool(Animator.StringToHash("bDead")));
     }
 
     [Fact]
@@ -121,6 +122,8 @@ public class JobTests
         Assert.Contains("HUDScore (810.00, 462.00) \"0\"", screen);
         Assert.Equal(10, game.Speed);
         Assert.Equal(10.5f, game.Fish.position.y, 0.01f);
+        Assert.Equal(Quaternion.identity, game.Fish.rotation);
+        Assert.False(game.Fish.GetComponentInChildren<Animator>().GetBool(Animator.StringToHash("bDead")));
         Assert.Contains("Highscore=1", File.ReadAllText("PlayerPrefs.txt"));
     }
 

@@ -35,8 +35,7 @@ namespace UnityEngine
     {
         None,
         Space,
-        Escape,
-        Return
+        Escape
     }
 
     public static class Input
