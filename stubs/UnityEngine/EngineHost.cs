@@ -96,7 +96,6 @@ namespace UnityEngine
                 Rigidbody.Step(FixedStep);
             }
 
-            Input.down.Clear();
             Input.down.AddRange(keys);
             keys.Clear();
             foreach (Vector2 point in clicks.ToArray()) DeliverClick(point);

@@ -47,8 +47,10 @@ namespace UnityEngine
             foreach (GameObject o in EngineHost.objects.ToArray())
             {
                 if (!o.activeInHierarchy) continue;
-                if (o.GetComponent<Collider>()) colliders.Add(o.GetComponent<Collider>());
-                if (o.GetComponent<Rigidbody>()) bodies.Add(o.GetComponent<Rigidbody>());
+                Collider collider = o.GetComponent<Collider>();
+                Rigidbody body = o.GetComponent<Rigidbody>();
+                if (collider) colliders.Add(collider);
+                if (body) bodies.Add(body);
             }
             foreach (Rigidbody body in bodies)
             {
