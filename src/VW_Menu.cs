@@ -80,7 +80,7 @@ public class VW_Menu : MonoBehaviour
     const float _scoreScoreY = 640;
     const float _scoreHighScoreX = 910;
     const float _scoreHighScoreY = 440;
-    readonly Color _scoreFontColor = new Color(209, 255, 02);
+    readonly Color _scoreFontColor = new Color(209 / 255f, 255 / 255f, 02 / 255f);
     const int _scoreFontSize = 50;
 
     // credits window widgets
@@ -204,7 +204,7 @@ public class VW_Menu : MonoBehaviour
 	
 	void Update()
 	{
-        if (MenuState == VW_Consts.MenuStates.Main && Input.GetKeyDown(KeyCode.Escape))
+        if (MenuState == VW_Consts.MenuStates.None && Input.GetKeyDown(KeyCode.Escape))
         {
             VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_pause");
         }
@@ -707,8 +707,6 @@ public class VW_Menu : MonoBehaviour
         Time.timeScale = 1;
 
         MenuState = VW_Consts.MenuStates.None;
-
-        VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_end_pause");
     }
 
     public void on_pause_exit_click(VW_Notification notification)

@@ -50,7 +50,7 @@ public class VW_SoundEffectController : MonoBehaviour
         _musicSource.volume = 0;
         _musicSource.Play();
         //from silence to loud
-        while (_musicSource.volume < musicVolume)
+        while (!muted && _musicSource.volume < musicVolume)
         {
             _musicSource.volume = _musicSource.volume + 0.1f * Time.deltaTime;
             yield return null;

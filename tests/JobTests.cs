@@ -159,8 +159,9 @@ public class JobTests
     [Fact]
     public void SoundIconTurnsSoundOffAndOn()
     {
-        Game game = new Game().Do("wait 6", "click 830 430");
+        Game game = new Game().Do("wait 1", "click 830 430", "wait 30");
         AudioSource music = Camera.main.GetComponent<AudioSource>();
+        Assert.Equal(2, game.Printed.Split('\n').Count(l => l.StartsWith("Play music")));
         Assert.Contains("SoundIcon (x:814.00, y:416.00, width:32.00, height:32.00) SoundOffIcon", game.Screen);
         Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
         Assert.Equal(0, music.volume);
@@ -191,20 +192,28 @@ public class JobTests
     public void EscapePausesTheWebPlayer()
     {
         Game game = new Game(web: true).Do("wait 3", "key Escape");
+        Assert.DoesNotContain("Pause", game.Screen);
+        game.Start().Do("key Escape");
         float x = game.World[1].transform.position.x;
+        float y = game.Fish.position.y;
         string screen = game.Do("wait 1").Screen;
         Assert.False(EngineHost.quit);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(x, game.World[1].transform.position.x);
+        Assert.Equal(y, game.Fish.position.y);
         Assert.Contains("PauseBackgroundWindow", screen);
         Assert.Contains("PauseContinueButton", screen);
-        screen = game.Do("click 700 300", "wait 3").Screen;
-        Assert.DoesNotContain("Pause", screen);
-        Assert.Contains("StartButton (x:174.00", screen);
-        game.Do("key Escape", "click 400 300", "wait 1");
+        game.Do("click 400 300", "wait 0.5");
         Assert.DoesNotContain("Pause", game.Screen);
         Assert.Equal(1, Time.timeScale);
         Assert.NotEqual(x, game.World[1].transform.position.x);
+        y = game.Fish.position.y;
+        game.Do("key Space", "wait 0.1");
+        Assert.True(game.Fish.position.y > y);
+        screen = game.Do("key Escape", "click 700 300", "wait 3").Screen;
+        Assert.DoesNotContain("Pause", screen);
+        Assert.Contains("StartButton (x:174.00", screen);
+        Assert.Equal(VW_Consts.MenuStates.Main, game.Menu.MenuState);
     }
 
     [Fact]
