@@ -175,19 +175,19 @@ public class VW_Menu : MonoBehaviour
 
 		#region register global events
 		
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_start_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_sound_on_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_sound_off_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_about_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_exit_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_credits_continue_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_pause_continue_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_pause_exit_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_score_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_score_continue_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_pause");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_dead");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_startup");
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_start_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_sound_on_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_sound_off_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_about_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_exit_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_credits_continue_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_pause_continue_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_pause_exit_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_score_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_score_continue_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_pause);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_dead);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_startup);
 		
 		#endregion
 		
@@ -206,7 +206,7 @@ public class VW_Menu : MonoBehaviour
 	{
         if (MenuState == VW_Consts.MenuStates.None && Input.GetKeyDown(KeyCode.Escape))
         {
-            VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_pause");
+            VW_NotificationCenter.DefaultCenter().PostNotification(this, VW_Consts.on_game_pause);
         }
 	}
 
@@ -316,7 +316,7 @@ public class VW_Menu : MonoBehaviour
             gb = _mainMenuStartButton.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        gb.Action = "on_start_click";
+        gb.Action = VW_Consts.on_start_click;
 
         _mainMenuStartButton.transform.position = new Vector3(0.0f, 0.0f, _mainMenuStartZIndex);
         _mainMenuStartButton.transform.localScale = Vector3.zero;
@@ -352,7 +352,7 @@ public class VW_Menu : MonoBehaviour
             gb = _mainMenuScoreButton.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        gb.Action = "on_score_click";
+        gb.Action = VW_Consts.on_score_click;
 
         _mainMenuScoreButton.transform.position = new Vector3(0.0f, 0.0f, _mainMenuScoreZIndex);
         _mainMenuScoreButton.transform.localScale = Vector3.zero;
@@ -387,7 +387,7 @@ public class VW_Menu : MonoBehaviour
             gb = _mainMenuCreditsButton.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        gb.Action = "on_about_click";
+        gb.Action = VW_Consts.on_about_click;
 
         _mainMenuCreditsButton.transform.position = new Vector3(0.0f, 0.0f, _mainMenuCreditsZIndex);
         _mainMenuCreditsButton.transform.localScale = Vector3.zero;
@@ -422,7 +422,7 @@ public class VW_Menu : MonoBehaviour
             gb = _mainMenuExitButton.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        gb.Action = "on_exit_click";
+        gb.Action = VW_Consts.on_exit_click;
 
         _mainMenuExitButton.transform.position = new Vector3(0.0f, 0.0f, _mainMenuExitZIndex);
         _mainMenuExitButton.transform.localScale = Vector3.zero;
@@ -497,7 +497,7 @@ public class VW_Menu : MonoBehaviour
 
         MenuState = VW_Consts.MenuStates.None;
 
-        VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_reset");
+        VW_NotificationCenter.DefaultCenter().PostNotification(this, VW_Consts.on_game_reset);
     }
 
     public void on_about_click(VW_Notification notification)
@@ -550,7 +550,7 @@ public class VW_Menu : MonoBehaviour
 			cr = _soundIconTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
 		}
 		
-		cr.Action = "on_sound_on_click";
+		cr.Action = VW_Consts.on_sound_on_click;
 	}
 	
 	void ShowSoundOffButton()
@@ -576,7 +576,7 @@ public class VW_Menu : MonoBehaviour
 			cr = _soundIconTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
 		}
 		
-		cr.Action = "on_sound_off_click";
+		cr.Action = VW_Consts.on_sound_off_click;
 	}
 	
 	public void on_sound_on_click()
@@ -653,7 +653,7 @@ public class VW_Menu : MonoBehaviour
             cr = _pauseContinueTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        cr.Action = "on_pause_continue_click";
+        cr.Action = VW_Consts.on_pause_continue_click;
     }
 
     void ShowPauseExitButton()
@@ -679,7 +679,7 @@ public class VW_Menu : MonoBehaviour
             cr = _pauseExitTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        cr.Action = "on_pause_exit_click";
+        cr.Action = VW_Consts.on_pause_exit_click;
     }
 
     void HidePauseWindow()
@@ -719,7 +719,7 @@ public class VW_Menu : MonoBehaviour
 
         MenuState = VW_Consts.MenuStates.Main;
 
-        VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_end_pause");
+        VW_NotificationCenter.DefaultCenter().PostNotification(this, VW_Consts.on_game_end_pause);
     }
 
     #endregion
@@ -780,7 +780,7 @@ public class VW_Menu : MonoBehaviour
             cr = _scoreContinueTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        cr.Action = "on_score_continue_click";
+        cr.Action = VW_Consts.on_score_continue_click;
     }
 
     void ShowScoreScoreLabel()
@@ -893,7 +893,7 @@ public class VW_Menu : MonoBehaviour
 
             Time.timeScale = 1;
 
-            VW_NotificationCenter.DefaultCenter().PostNotification(this, "on_game_reset");
+            VW_NotificationCenter.DefaultCenter().PostNotification(this, VW_Consts.on_game_reset);
         }
     }
 
@@ -955,7 +955,7 @@ public class VW_Menu : MonoBehaviour
             cr = _creditsContinueTex.gameObject.AddComponent<VW_GuiButtonClickReceiver>();
         }
 
-        cr.Action = "on_credits_continue_click";
+        cr.Action = VW_Consts.on_credits_continue_click;
     }
 
     public void HideCreditsWindow()
@@ -997,7 +997,7 @@ public class VW_Menu : MonoBehaviour
         _notificationText.alignment = TextAlignment.Center;
         _notificationText.anchor = TextAnchor.MiddleCenter;
 
-        _notificationText.text = "Click or Space to swim";
+        _notificationText.text = VW_Consts.ui_startingup_notification_pc;
     }
 
     private void HideNotification()

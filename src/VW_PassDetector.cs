@@ -17,6 +17,6 @@ public class VW_PassDetector : MonoBehaviour
 
     void OnTriggerEnter()
     {
-        _notificationCenter.PostNotification(this, "on_peak_pass");
+        _notificationCenter.PostNotification(this, VW_Consts.on_peak_pass);
     }
 }

@@ -17,6 +17,6 @@ public class VW_PeakCollisionDetector : MonoBehaviour
 
     void OnTriggerEnter()
     {
-        _notificationCenter.PostNotification(this, "on_peak_touch");
+        _notificationCenter.PostNotification(this, VW_Consts.on_peak_touch);
     }
 }

@@ -11,13 +11,13 @@ public class VW_SaveManager : MonoBehaviour {
 
 	public static void SaveHighScore(int highScore)
 	{
-		PlayerPrefs.SetInt("Highscore", highScore);
+		PlayerPrefs.SetInt(VW_Consts.sv_highscore, highScore);
 		PlayerPrefs.Save();
 	}
 
 	public static int LoadHighScore()
 	{
-		return PlayerPrefs.HasKey("Highscore") ? PlayerPrefs.GetInt("Highscore") : 0;
+		return PlayerPrefs.HasKey(VW_Consts.sv_highscore) ? PlayerPrefs.GetInt(VW_Consts.sv_highscore) : 0;
 	}
 
 

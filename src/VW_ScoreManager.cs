@@ -29,9 +29,9 @@ public class VW_ScoreManager : MonoBehaviour
         InvertOffset();
         CreateGuiObject();
 
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_peak_pass");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_peak_touch");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_reset");
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_peak_pass);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_peak_touch);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_reset);
 
         highScore = VW_SaveManager.LoadHighScore();
 
@@ -96,7 +96,7 @@ public class VW_ScoreManager : MonoBehaviour
             highScore = score;
             VW_SaveManager.SaveHighScore(highScore);
         }
-		VW_KongregateAPI.DefaultAPI().SubmitIntStat("high_score", highScore); //submit for kong
+		VW_KongregateAPI.DefaultAPI().SubmitIntStat(VW_Consts.k_highskore, highScore); //submit for kong
         return highScore;
     }
 

@@ -25,11 +25,11 @@ public class VW_SoundEffectController : MonoBehaviour
         _source.transform.position = Camera.main.transform.position;
         _source.playOnAwake = false;
         _source.loop = false;
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "sfx_bubble");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "sfx_dead");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "sfx_hit");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_sound_off_click");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_sound_on_click");
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.sfx_bubble);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.sfx_dead);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.sfx_hit);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_sound_off_click);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_sound_on_click);
     }
 
     void Update()

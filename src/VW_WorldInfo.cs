@@ -61,7 +61,7 @@ public class VW_WorldInfo : MonoBehaviour
         GameObject created = VW_Spawner.Spawn(Foliage[Random.Range(0, Foliage.Length)], newPosition, Quaternion.Euler(0, Random.Range(0f, 360f), 0));
         created.transform.localScale = new Vector3(sizeMultiplier, sizeMultiplier, sizeMultiplier);
         // The tag marks the object for ResetDecorations when its block is recycled.
-        created.tag = "TempChild";
+        created.tag = VW_Consts.tag_TempChild;
         return created;
     }
 
@@ -69,7 +69,7 @@ public class VW_WorldInfo : MonoBehaviour
     {
         GameObject created = VW_Spawner.Spawn(Corals[Random.Range(0, Corals.Length)], newPosition, Quaternion.Euler(0, Random.Range(0f, 360f), 0));
         created.transform.localScale = new Vector3(sizeMultiplier, sizeMultiplier, sizeMultiplier);
-        created.tag = "TempChild";
+        created.tag = VW_Consts.tag_TempChild;
         return created;
     }
 
@@ -77,7 +77,7 @@ public class VW_WorldInfo : MonoBehaviour
     {
         GameObject created = VW_Spawner.Spawn(Deco[Random.Range(0, Deco.Length)], newPosition, Quaternion.Euler(0, Random.Range(0f, 360f), 0));
         created.transform.localScale = new Vector3(sizeMultiplier, sizeMultiplier, sizeMultiplier);
-        created.tag = "TempChild";
+        created.tag = VW_Consts.tag_TempChild;
         return created;
     }
 
@@ -85,7 +85,7 @@ public class VW_WorldInfo : MonoBehaviour
     {
         GameObject created = VW_Spawner.Spawn(Rock[Random.Range(0, Rock.Length)], newPosition, Quaternion.Euler(0, Random.Range(0f, 360f), 0));
         created.transform.localScale = new Vector3(sizeMultiplier, sizeMultiplier, sizeMultiplier);
-        created.tag = "TempChild";
+        created.tag = VW_Consts.tag_TempChild;
         return created;
     }
 

@@ -75,10 +75,10 @@ public class VW_WorldMover : MonoBehaviour
         // Only the rear block gets peaks at start, which leaves the two blocks ahead of it clear.
         SetPeaks(world[2].transform);
 
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_reset");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_peak_pass");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_game_dead");
-        VW_NotificationCenter.DefaultCenter().AddObserver(this, "on_peak_touch");
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_reset);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_peak_pass);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_game_dead);
+        VW_NotificationCenter.DefaultCenter().AddObserver(this, VW_Consts.on_peak_touch);
 
         StartSpawningEnemies();
         _moveSpeed = movSpeed;
@@ -140,7 +140,7 @@ public class VW_WorldMover : MonoBehaviour
         {
             dist = dist + Random.Range(minPeakDist, maxPeakDist);
             GameObject created = VW_Spawner.Spawn(PeakPass, new Vector3(newParent.position.x + dist - blockWidth * 0.5f, Random.Range(lowestPeakPosition, highestPeakPosition), 0), Quaternion.identity);
-            created.tag = "Peak";
+            created.tag = VW_Consts.tag_Peak;
             // Parenting makes the peak move with its block and lets ResetPeaks and
             // ResetDecorations find it.
             created.transform.parent = newParent;
@@ -239,7 +239,7 @@ public class VW_WorldMover : MonoBehaviour
             // child list does not change during the loop.
             foreach (Transform child in trans)
             {
-                if (child.gameObject.tag == "Peak")
+                if (child.gameObject.tag == VW_Consts.tag_Peak)
                 {
                     VW_Spawner.Destroy(child.gameObject);
                 }
@@ -251,7 +251,7 @@ public class VW_WorldMover : MonoBehaviour
     {
         foreach (Transform child in trans)
         {
-            if ((child.gameObject.tag == "TempChild") || (child.gameObject.tag == "Peak"))
+            if ((child.gameObject.tag == VW_Consts.tag_TempChild) || (child.gameObject.tag == VW_Consts.tag_Peak))
             {
                 VW_Spawner.Destroy(child.gameObject);
             }
