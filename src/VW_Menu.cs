@@ -48,7 +48,7 @@ public class VW_Menu : MonoBehaviour
     const float _pauseBackgroundY = 000;
     const float _pauseBackgroundWidth = 1820;
     const float _pauseBackgroundHeight = 1024;
-    const float _pauseConstinueZIndex = 160;
+    const float _pauseContinueZIndex = 160;
     const float _pauseContinueX = 475;
     const float _pauseContinueY = 294;
     const float _pauseContinueWidth = 655;
@@ -641,7 +641,7 @@ public class VW_Menu : MonoBehaviour
             _pauseContinueTex.enabled = true;
         }
 
-        _pauseContinueTex.transform.position = new Vector3(0.0f, 0.0f, _pauseConstinueZIndex);
+        _pauseContinueTex.transform.position = new Vector3(0.0f, 0.0f, _pauseContinueZIndex);
         _pauseContinueTex.transform.localScale = Vector3.zero;
 
         _pauseContinueTex.pixelInset = GetScaledRect(_pauseContinueX, _pauseContinueY, _pauseContinueWidth, _pauseContinueHeight);
@@ -943,7 +943,7 @@ public class VW_Menu : MonoBehaviour
             _creditsContinueTex.enabled = true;
         }
 
-        _creditsContinueTex.transform.position = new Vector3(0.0f, 0.0f, _scoreContinueZIndex);
+        _creditsContinueTex.transform.position = new Vector3(0.0f, 0.0f, _creditsContinueZIndex);
         _creditsContinueTex.transform.localScale = Vector3.zero;
 
         _creditsContinueTex.pixelInset = GetScaledRect(_creditsContinueX, _creditsContinueY, _creditsContinueWidth, _creditsContinueHeight);
